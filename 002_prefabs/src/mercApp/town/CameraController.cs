@@ -1,5 +1,4 @@
 using mercApp.core;
-using mercApp.prefabs;
 
 namespace mercApp.town
 {

@@ -1,0 +1,7 @@
+namespace mercApp.map
+{
+	public enum RegionDisplayMode
+	{
+		DEFAULT
+	}
+}

@@ -1,0 +1,66 @@
+using mercApp.map;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// The host's part: the scene objects that a Unity scene of the game holds, built in code.
+/// </summary>
+public static class Scene
+{
+	/// <summary>
+	/// The map, inactive until the host shows it.
+	/// </summary>
+	public static GameObject map;
+
+	public static void Build()
+	{
+		Host.Load(() =>
+		{
+			new GameObject("eventSystem").AddComponent<EventSystem>();
+			Town();
+			Map();
+		});
+	}
+
+	private static void Town()
+	{
+		var camera = Host.Make<Camera>("townCamera", new GameObject("town").transform);
+		camera.fieldOfView = 20;
+		camera.transform.position = new Vector3(-30, 20, 40);
+		camera.transform.rotation = Quaternion.Euler(60, 0, 0);
+		camera.gameObject.AddComponent<mercApp.town.CameraController>();
+	}
+
+	/// <summary>
+	/// The map lies on the ground (y = 0); its camera rig hangs above it, turned to look down, so
+	/// that the views of MapCameraController are positions over the map. One sector box lies
+	/// under each sector view. Inactive until the map is shown.
+	/// </summary>
+	private static void Map()
+	{
+		var map = Host.Make<MapController>("map");
+		Scene.map = map.gameObject;
+		Scene.map.SetActive(false);
+		var rig = new GameObject("mapRig").transform;
+		rig.SetParent(map.transform);
+		rig.position = new Vector3(0, 30, 0);
+		rig.rotation = Quaternion.Euler(90, 0, 0);
+		var camera = Host.Make<MapCameraController>("mapCamera", rig);
+		camera.transform.localPosition = MapCameraController.STATE_DEFAULT.position;
+		camera.camera.fieldOfView = MapCameraController.STATE_DEFAULT.fieldOfView;
+		camera.map = map;
+		camera.boundingBox.transform.SetParent(map.transform);
+		camera.boundingBox.transform.position = Vector3.zero;
+		camera.boundingBox.size = new Vector3(16, 0, 14);
+		map.cameraController = camera;
+		var views = MapCameraController.VIEW_MAP_SECTORS;
+		map.sectors = new BoxCollider[views.Length];
+		for (int i = 0; i < views.Length; i++)
+		{
+			map.sectors[i] = Host.Make<BoxCollider>("sector" + i, map.transform);
+			map.sectors[i].center = new Vector3(views[i].position.x, 0, views[i].position.y);
+			map.sectors[i].size = new Vector3(0.8f, 0.1f, 0.8f);
+		}
+		Host.Make<InterfaceRotator>("interface", map.transform);
+	}
+}
