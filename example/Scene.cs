@@ -1,4 +1,7 @@
 using mercApp.map;
+using scene;
+using scene.audio;
+using scene.ui;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -16,10 +19,28 @@ public static class Scene
 	{
 		Host.Load(() =>
 		{
+			var ui = Host.Make<UiController>("ui");
+			ui.overlayRoot = Host.Make<Overlay>("overlay", ui.transform);
+			ui.overlayRoot.coinShop.SetActive(false);
+			var dialog = ui.overlayRoot.dialog = Host.Make<Dialog>("dialog", ui.overlayRoot.transform);
+			dialog.yesLabel.transform.SetParent(dialog.yes.transform);
+			dialog.noLabel.transform.SetParent(dialog.no.transform);
+			dialog.gameObject.SetActive(false);
+			ui.contentRoot = Host.Make<Content>("content", ui.transform);
 			new GameObject("eventSystem").AddComponent<EventSystem>();
+			Host.Make<ResourceHolder>("resources");
+			Host.Make<SoundController>("sound");
+			Host.Make<GameController>("game");
 			Town();
 			Map();
 		});
+	}
+
+	private static T Window<T>(string name) where T : Component
+	{
+		var window = Host.Make<T>(name, UiController.content.transform);
+		window.gameObject.SetActive(false);
+		return window;
 	}
 
 	private static void Town()
@@ -34,7 +55,7 @@ public static class Scene
 	/// <summary>
 	/// The map lies on the ground (y = 0); its camera rig hangs above it, turned to look down, so
 	/// that the views of MapCameraController are positions over the map. One sector box lies
-	/// under each sector view. Inactive until the map is shown.
+	/// under each sector view.
 	/// </summary>
 	private static void Map()
 	{

@@ -9,6 +9,7 @@ public class CameraTests : GameTest
 	[Fact]
 	public void TownCameraPansOnTheGroundAndZoomsWithinBounds()
 	{
+		Start();
 		var camera = Find<Camera>("townCamera");
 		Touches(At(500, 400, TouchPhase.Moved, 80, -48));
 		// Pan speed is FOV over dpi: 20 / 320.
@@ -27,6 +28,7 @@ public class CameraTests : GameTest
 	[Fact]
 	public void MapCameraPansZoomsAndFramesTheTappedSector()
 	{
+		Start();
 		var map = Scene.map;
 		map.SetActive(true);
 		var controller = map.GetComponent<MapController>().cameraController;
@@ -87,6 +89,7 @@ public class CameraTests : GameTest
 	[Fact]
 	public void OldMapCameraPansPastItsDeadZoneZoomsAndEasesToAFocusPoint()
 	{
+		Start();
 		var camera = Host.Make<CameraController>("oldMapCamera");
 		camera.moveMinSpeed = 0.5f;
 		camera.moveMaxSpeed = 5;

@@ -1,17 +1,63 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using mercApp;
+using mercApp.models;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts the player anew on the example's scene.
+/// Each test starts the server stand-in on a free loopback port and the player anew on the
+/// example's scene.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
-	protected GameTest()
+	protected Server server;
+
+	/// <summary>
+	/// Starts the game, the server's state first changed by edit, and waits for the login.
+	/// </summary>
+	protected void Start(Action<JObject> edit = null)
 	{
+		Boot(edit);
+		Settle();
+	}
+
+	protected void Boot(Action<JObject> edit = null)
+	{
+		var port = new TcpListener(IPAddress.Loopback, 0);
+		port.Start();
+		App.serverUrl = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+		port.Stop();
+		server = new Server(App.serverUrl);
+		if (edit != null) edit(server.state);
+		// A new start of the player: no models yet.
+		foreach (var f in typeof(Models).GetFields()) f.SetValue(null, null);
 		Host.Reset();
 		Scene.Build();
+	}
+
+	public void Dispose()
+	{
+		if (server != null) server.Dispose();
+	}
+
+	/// <summary>
+	/// Runs frames until every request sent has been answered.
+	/// </summary>
+	protected static void Settle()
+	{
+		for (int i = 0; i < 500; i++)
+		{
+			Host.Frame();
+			if (App.pendingRequests == 0) return;
+			Thread.Sleep(2);
+		}
+		throw new TimeoutException();
 	}
 
 	protected static T Find<T>(string name)
@@ -24,7 +70,9 @@ public abstract class GameTest
 		return new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
 	}
 
-	/// <summary>One frame with these touches down.</summary>
+	/// <summary>
+	/// One frame with these touches down.
+	/// </summary>
 	protected static void Touches(params Touch[] touches)
 	{
 		Host.SetTouches(touches);

@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+namespace scene.ui
+{
+	public class UiController : MonoBehaviour
+	{
+		public static Overlay overlay;
+		public static Content content;
+
+		public Overlay overlayRoot;
+		public Content contentRoot;
+
+		private static bool _initialized;
+		private static Action _onInitialized;
+
+		/// <summary>
+		/// Raised once the UI is ready; a handler added after that runs at once.
+		/// </summary>
+		public static event Action InitializedEvent
+		{
+			add { if (_initialized) value(); else _onInitialized += value; }
+			remove { _onInitialized -= value; }
+		}
+
+		private void Awake()
+		{
+			overlay = overlayRoot;
+			content = contentRoot;
+			_initialized = false;
+			_onInitialized = null;
+		}
+
+		public static void Initialize()
+		{
+			_initialized = true;
+			var handlers = _onInitialized;
+			_onInitialized = null;
+			if (handlers != null) handlers();
+		}
+	}
+}

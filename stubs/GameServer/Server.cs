@@ -1,0 +1,99 @@
+// Stand-in for the game's server: it keeps the state of its data file (the config, the player's
+// user, town and group, other groups, group wars, texts, pending server events) and answers each
+// action of the game by changing that state as the action names.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+
+public class Server : IDisposable
+{
+	public readonly JObject state = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+	private readonly HttpListener _listener = new HttpListener();
+
+	public static void Main(string[] args)
+	{
+		var url = args.Length > 0 ? args[0] : "http://127.0.0.1:5080/";
+		using (new Server(url))
+		{
+			Console.WriteLine("Game server stand-in on " + url);
+			Thread.Sleep(Timeout.Infinite);
+		}
+	}
+
+	public Server(string url)
+	{
+		_listener.Prefixes.Add(url);
+		_listener.Start();
+		new Thread(Listen) { IsBackground = true }.Start();
+	}
+
+	public void Dispose()
+	{
+		_listener.Close();
+	}
+
+	private void Listen()
+	{
+		while (_listener.IsListening)
+		{
+			HttpListenerContext context;
+			try { context = _listener.GetContext(); }
+			catch (HttpListenerException) { return; }
+			var request = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
+			string answer;
+			lock (state) answer = Answer((string)request["action"], (JObject)request["fields"]).ToString();
+			var bytes = Encoding.UTF8.GetBytes(answer);
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
+		}
+	}
+
+	private JObject user { get { return (JObject)state["user"]; } }
+	private JObject town { get { return (JObject)state["town"]; } }
+	private JObject con { get { return (JObject)state["con"]; } }
+	private JArray events { get { return (JArray)state["events"]; } }
+
+	private JObject Answer(string action, JObject fields)
+	{
+		var answer = new JObject { { "serverTime", DateTime.UtcNow } };
+		var result = new JObject();
+		try
+		{
+			FinishDueResearch();
+			switch (action)
+			{
+				case "Login":
+					answer["con"] = con;
+					answer["i18n"] = state["i18n"];
+					break;
+				default:
+					throw new InvalidOperationException("Unknown action " + action);
+			}
+		}
+		catch (InvalidOperationException e)
+		{
+			answer["error"] = e.Message;
+			return answer;
+		}
+		answer["user"] = user;
+		answer["town"] = town;
+		answer["group"] = state["group"];
+		answer["result"] = result;
+		answer["events"] = events.DeepClone();
+		events.Clear();
+		return answer;
+	}
+
+	private static void Check(bool rule, string error)
+	{
+		if (!rule) throw new InvalidOperationException(error);
+	}
+
+	private void FinishDueResearch()
+	{
+	}
+}
