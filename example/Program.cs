@@ -1,24 +1,35 @@
 using System;
-using scene.ui;
+using System.Threading;
+using mercApp;
 using UnityEngine;
 
 /// <summary>
 /// Starts the game against the server at the settings' address, runs frames until the UI is
-/// initialised, and prints the screen.
+/// initialised and prints the screen; then shows each window named in the arguments and prints it.
 /// </summary>
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] windows)
 	{
-		bool ready = false;
 		Scene.Build();
-		UiController.InitializedEvent += () => ready = true;
-		for (int i = 0; i < 100 && !ready; i++)
+		Settle();
+		Console.Write(Host.Print());
+		foreach (var name in windows)
+		{
+			Console.WriteLine("--- " + name);
+			Window.Show(name);
+			Settle();
+			Console.Write(Host.Print());
+		}
+	}
+
+	private static void Settle()
+	{
+		do
 		{
 			Host.Frame();
-			System.Threading.Thread.Sleep(20);
+			Thread.Sleep(20);
 		}
-		Host.Frame();
-		Console.Write(Host.Print());
+		while (App.pendingRequests > 0);
 	}
 }

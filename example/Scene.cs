@@ -3,7 +3,9 @@ using scene;
 using scene.audio;
 using scene.ui;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host's part: the scene objects that a Unity scene of the game holds, built in code.
@@ -14,6 +16,13 @@ public static class Scene
 	/// The map, inactive until the host shows it.
 	/// </summary>
 	public static GameObject map;
+
+	/// <summary>
+	/// Holds the prefabs, inactive.
+	/// </summary>
+	private static Transform prefabs;
+
+	private static Transform content;
 
 	public static void Build()
 	{
@@ -27,10 +36,14 @@ public static class Scene
 			dialog.noLabel.transform.SetParent(dialog.no.transform);
 			dialog.gameObject.SetActive(false);
 			ui.contentRoot = Host.Make<Content>("content", ui.transform);
+			content = ui.contentRoot.transform;
 			new GameObject("eventSystem").AddComponent<EventSystem>();
 			Host.Make<ResourceHolder>("resources");
 			Host.Make<SoundController>("sound");
 			Host.Make<GameController>("game");
+			prefabs = new GameObject("prefabs").transform;
+			prefabs.gameObject.SetActive(false);
+			Shop();
 			Town();
 			Map();
 		});
@@ -38,9 +51,31 @@ public static class Scene
 
 	private static T Window<T>(string name) where T : Component
 	{
-		var window = Host.Make<T>(name, UiController.content.transform);
+		var window = Host.Make<T>(name, content);
+		if (!(window is Window)) window.gameObject.AddComponent<Window>();
 		window.gameObject.SetActive(false);
 		return window;
+	}
+
+	private static void Label(Component marker, string text)
+	{
+		marker.gameObject.AddComponent<Text>().text = text;
+	}
+
+	private static void OnClick(Component target, UnityAction onClick)
+	{
+		target.gameObject.AddComponent<Button>().onClick.AddListener(onClick);
+	}
+
+	private static void Shop()
+	{
+		var row = Host.Make<ShopItemSkin>("skin", prefabs);
+		row.effectPrefab = Host.Make<ShopItemSkinEffect>("effect", prefabs).gameObject;
+		row.coins.transform.SetParent(row.price);
+		Label(row.active, "active");
+		Label(row.activate, "activate");
+		OnClick(row, row.OnClick);
+		Window<ShopPageSkins>("shop").itemPrefab = row.gameObject;
 	}
 
 	private static void Town()

@@ -5,7 +5,9 @@ using System.Threading;
 using mercApp;
 using mercApp.models;
 using Newtonsoft.Json.Linq;
+using scene.ui;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -63,6 +65,20 @@ public abstract class GameTest : IDisposable
 	protected static T Find<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// Clicks the button on the component's object and waits for the answers.
+	/// </summary>
+	protected static void Click(Component target)
+	{
+		target.GetComponent<Button>().onClick.Invoke();
+		Settle();
+	}
+
+	protected static Dialog dialog
+	{
+		get { return UiController.overlay.dialog; }
 	}
 
 	protected static Touch At(float x, float y, TouchPhase phase, float dx = 0, float dy = 0)

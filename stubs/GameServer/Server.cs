@@ -70,6 +70,15 @@ public class Server : IDisposable
 					answer["con"] = con;
 					answer["i18n"] = state["i18n"];
 					break;
+				case "BuySkinItem":
+					Check(user["skinItems"][(string)fields["type"]] == null, "You own this skin already");
+					Pay((int)con["skinItems"][(string)fields["type"]]["coin"]);
+					user["skinItems"][(string)fields["type"]] = false;
+					break;
+				case "ActivateSkinItem":
+					Check(user["skinItems"][(string)fields["type"]] != null, "You do not own this skin");
+					foreach (var skin in ((JObject)user["skinItems"]).Properties()) skin.Value = skin.Name == (string)fields["type"];
+					break;
 				default:
 					throw new InvalidOperationException("Unknown action " + action);
 			}
@@ -91,6 +100,12 @@ public class Server : IDisposable
 	private static void Check(bool rule, string error)
 	{
 		if (!rule) throw new InvalidOperationException(error);
+	}
+
+	private void Pay(int coins)
+	{
+		Check((int)user["coin"] >= coins, "Not enough coins");
+		user["coin"] = (int)user["coin"] - coins;
 	}
 
 	private void FinishDueResearch()
