@@ -1,4 +1,5 @@
 using mercApp.map;
+using prefabs;
 using scene;
 using scene.audio;
 using scene.ui;
@@ -44,6 +45,7 @@ public static class Scene
 			prefabs = new GameObject("prefabs").transform;
 			prefabs.gameObject.SetActive(false);
 			Shop();
+			Research(ui);
 			Town();
 			Map();
 		});
@@ -76,6 +78,24 @@ public static class Scene
 		Label(row.activate, "activate");
 		OnClick(row, row.OnClick);
 		Window<ShopPageSkins>("shop").itemPrefab = row.gameObject;
+	}
+
+	private static void Research(UiController ui)
+	{
+		var row = Host.Make<ResearchItem>("research", prefabs);
+		row.food = Host.Make<UpgradeResource>("food", row.costsContainer.transform);
+		row.fuel = Host.Make<UpgradeResource>("fuel", row.costsContainer.transform);
+		row.ammo = Host.Make<UpgradeResource>("ammo", row.costsContainer.transform);
+		row.time = Host.Make<UpgradeResource>("time", row.costsContainer.transform);
+		var button = row.btnUpgrade = Host.Make<UpgradeButton>("upgrade", row.transform);
+		button._button.gameObject.AddComponent<Image>();
+		Host.Make<Text>("label", button._button.transform);
+		button._defaultColor = Color.white;
+		button._coinColor = Color.red;
+		button.onClick.AddListener(row.OnUpgradeButtonClick);
+		Window<BuildPageResearch>("research").itemPrefab = row.gameObject;
+		ui.unlockResearchFeedback = Host.Make<UnlockResearchFeedback>("unlockResearch", ui.overlayRoot.transform);
+		ui.unlockResearchFeedback.gameObject.SetActive(false);
 	}
 
 	private static void Town()

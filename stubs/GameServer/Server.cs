@@ -79,6 +79,16 @@ public class Server : IDisposable
 					Check(user["skinItems"][(string)fields["type"]] != null, "You do not own this skin");
 					foreach (var skin in ((JObject)user["skinItems"]).Properties()) skin.Value = skin.Name == (string)fields["type"];
 					break;
+				case "StartResearch":
+				case "BuyAndStartResearch":
+					StartResearch((string)fields["type"], action == "BuyAndStartResearch");
+					break;
+				case "FinishNext":
+					var entry = (JObject)town["next"][(string)fields["nextID"]];
+					Check(entry != null, "No such research running");
+					Pay((int)Math.Ceiling(Math.Max(0, ((DateTime)entry["dtEnd"] - DateTime.UtcNow).TotalSeconds) / (int)con["secondsPerCoin"]));
+					Finish(entry);
+					break;
 				default:
 					throw new InvalidOperationException("Unknown action " + action);
 			}
@@ -108,7 +118,43 @@ public class Server : IDisposable
 		user["coin"] = (int)user["coin"] - coins;
 	}
 
+	/// <summary>
+	/// Takes the next level's costs, buying the missing wares with coins where allowed, and runs
+	/// the research for the level's duration.
+	/// </summary>
+	private void StartResearch(string type, bool buy)
+	{
+		Check(!town["next"].HasValues, "Another research is running");
+		int level = (int)town["research"][type];
+		var costs = con["research"][type]["costs"][level];
+		var wares = town["wares"];
+		var kinds = new[] { "food", "buildingMat", "fuel", "ammo" };
+		int missing = kinds.Sum(w => Math.Max(0, (int)costs[w] - (int)wares[w]));
+		Check(buy || missing == 0, "Not enough wares");
+		int waresPerCoin = (int)con["waresPerCoin"];
+		Pay((missing + waresPerCoin - 1) / waresPerCoin);
+		foreach (var w in kinds) wares[w] = Math.Max(0, (int)wares[w] - (int)costs[w]);
+		var id = Guid.NewGuid().ToString("N");
+		var now = DateTime.UtcNow;
+		town["next"][id] = new JObject { { "nextID", id }, { "type", type }, { "dtStart", now }, { "dtEnd", now.AddSeconds((double)con["research"][type]["durations"][level]) } };
+	}
+
+	/// <summary>
+	/// Raises the research's level and tells the game with UnlockResearch.
+	/// </summary>
+	private void Finish(JObject entry)
+	{
+		var type = (string)entry["type"];
+		town["research"][type] = (int)town["research"][type] + 1;
+		entry.Parent.Remove();
+		events.Add(new JObject { { "name", "UnlockResearch" }, { "type", type } });
+	}
+
 	private void FinishDueResearch()
 	{
+		foreach (var entry in town["next"].Values<JProperty>().Select(p => (JObject)p.Value).Where(e => (DateTime)e["dtEnd"] <= DateTime.UtcNow).ToList())
+		{
+			Finish(entry);
+		}
 	}
 }

@@ -16,9 +16,10 @@ namespace UnityEngine
 		internal static bool loading;
 		private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-		/// <summary>Drops every object, touch, key and PlayerPrefs value: a new start of the player.</summary>
+		/// <summary>Destroys every object and drops touches, keys and PlayerPrefs: a new start of the player.</summary>
 		public static void Reset()
 		{
+			foreach (var o in objects.Where(o => o.transform.parent == null).ToList()) Kill(o);
 			objects.Clear();
 			doomed.Clear();
 			PlayerPrefs.values.Clear();

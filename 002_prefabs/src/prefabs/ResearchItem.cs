@@ -10,8 +10,8 @@ using mercApp.models.Constants;
 using scene;
 using scene.audio;
 using scene.ui;
-using scene.models;
 using Utilities = mercApp.core.Utilities;
+using Constants = mercApp.models.Constants;
 using Image = UnityEngine.UI.Image;
 
 namespace prefabs

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using scene.models;
 using mercApp.models;
+using Constants = mercApp.models.Constants;
 
 namespace prefabs
 {

@@ -1,4 +1,5 @@
 using mercApp;
+using mercApp.core;
 using mercApp.core.actions;
 using scene.ui;
 using UnityEngine;
@@ -25,6 +26,7 @@ namespace scene
 		private void Update()
 		{
 			App.Update();
+			TimerController.Update();
 		}
 	}
 }

@@ -1,4 +1,7 @@
 using System;
+using mercApp.core.serverEvent;
+using mercApp.models;
+using prefabs;
 using UnityEngine;
 
 namespace scene.ui
@@ -10,6 +13,7 @@ namespace scene.ui
 
 		public Overlay overlayRoot;
 		public Content contentRoot;
+		public UnlockResearchFeedback unlockResearchFeedback;
 
 		private static bool _initialized;
 		private static Action _onInitialized;
@@ -29,6 +33,22 @@ namespace scene.ui
 			content = contentRoot;
 			_initialized = false;
 			_onInitialized = null;
+		}
+
+		private void OnEnable()
+		{
+			UnlockResearchEvent.On += OnUnlockResearch;
+		}
+
+		private void OnDisable()
+		{
+			UnlockResearchEvent.On -= OnUnlockResearch;
+		}
+
+		private void OnUnlockResearch(UnlockResearchEvent e)
+		{
+			unlockResearchFeedback.SetData(Models.con.research[e.type]);
+			unlockResearchFeedback.gameObject.SetActive(true);
 		}
 
 		public static void Initialize()

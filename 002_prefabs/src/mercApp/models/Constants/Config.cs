@@ -10,13 +10,13 @@ namespace mercApp.models.Constants
 	public class Config
 	{
 		/// <summary>
-		/// Coins for each missing ware bought.
+		/// Missing wares that one coin buys.
 		/// </summary>
-		public double coinsPerWare;
+		public int waresPerCoin;
 		/// <summary>
 		/// Seconds of running research that one coin finishes.
 		/// </summary>
-		public double secondsPerCoin;
+		public int secondsPerCoin;
 		public Dictionary<string, SkinItem> skinItems;
 		public Dictionary<string, Research> research;
 		public Dictionary<string, Unit> units;
