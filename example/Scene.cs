@@ -93,7 +93,11 @@ public static class Scene
 		button._defaultColor = Color.white;
 		button._coinColor = Color.red;
 		button.onClick.AddListener(row.OnUpgradeButtonClick);
-		Window<BuildPageResearch>("research").itemPrefab = row.gameObject;
+		var page = Window<BuildPageResearch>("research");
+		page.itemPrefab = row.gameObject;
+		// The window shown at the start.
+		page.gameObject.SetActive(true);
+		ui.contentRoot.window = page.GetComponent<Window>();
 		ui.unlockResearchFeedback = Host.Make<UnlockResearchFeedback>("unlockResearch", ui.overlayRoot.transform);
 		ui.unlockResearchFeedback.gameObject.SetActive(false);
 	}

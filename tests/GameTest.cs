@@ -45,6 +45,7 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		Host.Reset();
 		if (server != null) server.Dispose();
 	}
 

@@ -10,13 +10,10 @@ using Xunit;
 public class ResearchTests : GameTest
 {
 	/// <summary>
-	/// The research window after a town change: tank, then sniper.
+	/// The research window, shown at the start: tank, then sniper.
 	/// </summary>
 	private static ResearchItem[] Rows()
 	{
-		Window.Show("research");
-		Town.MaybeFireChanged(null, Models.town);
-		Settle();
 		return UiController.content.window.GetComponentsInChildren<ResearchItem>();
 	}
 
