@@ -31,5 +31,6 @@ public static class Program
 			Thread.Sleep(20);
 		}
 		while (App.pendingRequests > 0);
+		Host.Frame();
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using mercApp.map;
 using prefabs;
 using scene;
@@ -41,11 +42,14 @@ public static class Scene
 			new GameObject("eventSystem").AddComponent<EventSystem>();
 			Host.Make<ResourceHolder>("resources");
 			Host.Make<SoundController>("sound");
-			Host.Make<GameController>("game");
+			var feedback = Host.Make<Feedback>("feedback", ui.overlayRoot.transform);
+			feedback.gameObject.SetActive(false);
+			Host.Make<GameController>("game").feedback = feedback;
 			prefabs = new GameObject("prefabs").transform;
 			prefabs.gameObject.SetActive(false);
 			Shop();
 			Research(ui);
+			Groups();
 			Town();
 			Map();
 		});
@@ -100,6 +104,64 @@ public static class Scene
 		ui.contentRoot.window = page.GetComponent<Window>();
 		ui.unlockResearchFeedback = Host.Make<UnlockResearchFeedback>("unlockResearch", ui.overlayRoot.transform);
 		ui.unlockResearchFeedback.gameObject.SetActive(false);
+	}
+
+	private static void Groups()
+	{
+		var member = Host.Make<GroupMember>("member", prefabs).gameObject;
+		var achievement = Host.Make<ProfileAchievement>("achievement", prefabs);
+		achievement.gameObject.AddComponent<Image>();
+		OnClick(achievement, achievement.OnClick);
+		var found = Host.Make<GroupListEntry>("group", prefabs);
+		OnClick(found, found.OnClick);
+
+		var pages = Window<GroupPages>("group.view").transform;
+		Host.Make<GroupCreatePage>("create", pages);
+
+		var search = Host.Make<GroupListPage>("search", pages);
+		search.groupListScroller = Scroller<GroupListScroller>(search.transform, found.gameObject);
+		var view = search.viewArea = Host.Make<GroupView>("view", search.transform);
+		view.groupIcon = Logo("groupIcon", view.transform);
+		view.memberPrefab = member;
+		view.acvPrefab = achievement.gameObject;
+		view.applicationStart.onClick.AddListener(view.StartApplication);
+		view.applicationStop.onClick.AddListener(view.StopApplication);
+		view.applicationSubmit.onClick.AddListener(view.SubmitApplication);
+		view.applicationCancel.onClick.AddListener(view.CancelApplication);
+
+		var own = Host.Make<GroupViewPage>("own", pages);
+		own.groupIcon = Logo("groupIcon", own.transform);
+		own.logoEditor = Host.Make<LogoBuilderPage>("logoEditor", own.transform);
+		own.logoEditor._preview = Logo("preview", own.logoEditor.transform);
+		own.logoEditor.gameObject.SetActive(false);
+		own.profileEdit.gameObject.SetActive(false);
+		own.memberPrefab = member;
+		own.acvPrefab = achievement.gameObject;
+		own.editLogo.onClick.AddListener(own.ShowLogoEditor);
+		own.editProfileText.onClick.AddListener(own.ShowProfileEdit);
+		own.deleteGroup.onClick.AddListener(own.ShowDeleteOption);
+		own.searchingButton.onClick.AddListener(own.ShowSearchingOption);
+
+		var wars = Host.Make<GroupWarListPage>("wars", pages);
+		wars.listScroller = Scroller<GroupWarListScroller>(wars.transform, Host.Make<Text>("war", prefabs).gameObject);
+	}
+
+	/// <summary>
+	/// A list on a scroll view; the list starts hidden.
+	/// </summary>
+	private static T Scroller<T>(Transform page, GameObject row) where T : Component
+	{
+		var list = Host.Make<T>("list", Host.Make<ScrollRect>("scroll", page).transform);
+		list.GetComponent<InfiniteScroll>().itemPrefab = row;
+		list.gameObject.SetActive(false);
+		return list;
+	}
+
+	private static Logo Logo(string name, Transform parent)
+	{
+		var logo = Host.Make<Logo>(name, parent);
+		logo._layer = new[] { 0, 1, 2 }.Select(i => Host.Make<Image>("layer" + i, logo.transform)).ToArray();
+		return logo;
 	}
 
 	private static void Town()

@@ -50,14 +50,18 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Runs frames until every request sent has been answered.
+	/// Runs frames until every request sent has been answered, and one frame more.
 	/// </summary>
 	protected static void Settle()
 	{
 		for (int i = 0; i < 500; i++)
 		{
 			Host.Frame();
-			if (App.pendingRequests == 0) return;
+			if (App.pendingRequests == 0)
+			{
+				Host.Frame();
+				return;
+			}
 			Thread.Sleep(2);
 		}
 		throw new TimeoutException();
@@ -75,6 +79,16 @@ public abstract class GameTest : IDisposable
 	{
 		target.GetComponent<Button>().onClick.Invoke();
 		Settle();
+	}
+
+	/// <summary>
+	/// Shows the window and waits for the requests it sends.
+	/// </summary>
+	protected static Window Show(string window)
+	{
+		Window.Show(window);
+		Settle();
+		return UiController.content.window;
 	}
 
 	protected static Dialog dialog

@@ -56,6 +56,12 @@ public class Server : IDisposable
 	private JObject town { get { return (JObject)state["town"]; } }
 	private JObject con { get { return (JObject)state["con"]; } }
 	private JArray events { get { return (JArray)state["events"]; } }
+	private JArray groups { get { return (JArray)state["groups"]; } }
+
+	private static bool Same(JToken a, JToken b)
+	{
+		return string.Equals((string)a, (string)b, StringComparison.OrdinalIgnoreCase);
+	}
 
 	private JObject Answer(string action, JObject fields)
 	{
@@ -88,6 +94,43 @@ public class Server : IDisposable
 					Check(entry != null, "No such research running");
 					Pay((int)Math.Ceiling(Math.Max(0, ((DateTime)entry["dtEnd"] - DateTime.UtcNow).TotalSeconds) / (int)con["secondsPerCoin"]));
 					Finish(entry);
+					break;
+				case "CreateGroup":
+					Check(!groups.Any(g => Same(g["name"], fields["name"]) || Same(g["tag"], fields["tag"])), "Name or tag taken");
+					var leader = new JObject { { "userID", user["userID"] }, { "name", user["name"] }, { "role", "leader" } };
+					state["group"] = new JObject
+					{
+						{ "groupID", Guid.NewGuid().ToString("N") }, { "name", fields["name"] }, { "tag", fields["tag"] }, { "rankPoints", 0 },
+						{ "profileText", fields["profileText"] }, { "image", "b1.s1.f1" }, { "searching", true }, { "applying", false },
+						{ "members", new JObject { { (string)user["userID"], leader } } }, { "achievements", new JArray() },
+						{ "applicants", new JArray() }, { "numUnreadApplications", 0 }
+					};
+					user["hasGroup"] = true;
+					break;
+				case "SearchGroup":
+					var term = ((string)fields["term"]).ToLower();
+					result["groups"] = new JArray(groups.Where(g => ((string)g["name"]).ToLower().Contains(term) || ((string)g["tag"]).ToLower().Contains(term)));
+					break;
+				case "AddApplication":
+				case "CancelApplication":
+					var applied = groups.FirstOrDefault(g => (string)g["groupID"] == (string)fields["groupID"]);
+					Check(applied != null, "No such group");
+					applied["applying"] = action == "AddApplication";
+					break;
+				case "MarkApplicationsRead":
+					state["group"]["numUnreadApplications"] = 0;
+					break;
+				case "ModifyGroup":
+					var field = (string)fields["field"];
+					Check(new[] { "profileText", "image", "searching" }.Contains(field), "No such field");
+					state["group"][field] = field == "searching" ? new JValue((string)fields["value"] == "1") : fields["value"];
+					break;
+				case "DeleteGroup":
+					state["group"] = JValue.CreateNull();
+					user["hasGroup"] = false;
+					break;
+				case "GetGroupWars":
+					result["groupWars"] = state["groupWars"];
 					break;
 				default:
 					throw new InvalidOperationException("Unknown action " + action);

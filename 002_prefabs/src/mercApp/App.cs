@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json.Linq;
@@ -15,13 +16,17 @@ namespace mercApp
 		public static string serverUrl = JObject.Parse(Resources.Load<TextAsset>("settings").text).Value<string>("server");
 
 		private static readonly HttpClient _http = new HttpClient();
+		private static readonly Queue<KeyValuePair<JObject, Action<JObject>>> _requests = new Queue<KeyValuePair<JObject, Action<JObject>>>();
 		private static readonly ConcurrentQueue<Action> _answers = new ConcurrentQueue<Action>();
 		private static TimeSpan _serverClockOffset;
 
 		/// <summary>
-		/// Requests sent whose answers have not been handled yet.
+		/// Requests sent or waiting to be sent whose answers have not been handled yet.
 		/// </summary>
-		public static int pendingRequests { get; private set; }
+		public static int pendingRequests
+		{
+			get { return _requests.Count; }
+		}
 
 		/// <summary>
 		/// The server's time, as its last answer told it.
@@ -32,20 +37,28 @@ namespace mercApp
 		}
 
 		/// <summary>
-		/// Posts the request; Update hands the answer to onAnswer on the main thread.
+		/// Queues the request; requests go one at a time, so that answers apply in order. Update
+		/// hands the answer to onAnswer on the main thread.
 		/// </summary>
 		public static void Post(JObject request, Action<JObject> onAnswer)
 		{
-			pendingRequests++;
-			var content = new StringContent(request.ToString(), Encoding.UTF8, "application/json");
+			_requests.Enqueue(new KeyValuePair<JObject, Action<JObject>>(request, onAnswer));
+			if (_requests.Count == 1) SendNext();
+		}
+
+		private static void SendNext()
+		{
+			var request = _requests.Peek();
+			var content = new StringContent(request.Key.ToString(), Encoding.UTF8, "application/json");
 			_http.PostAsync(serverUrl, content).ContinueWith(t =>
 			{
 				var answer = JObject.Parse(t.Result.Content.ReadAsStringAsync().Result);
 				_answers.Enqueue(() =>
 				{
-					pendingRequests--;
+					_requests.Dequeue();
+					if (_requests.Count > 0) SendNext();
 					_serverClockOffset = answer.Value<DateTime>("serverTime") - DateTime.UtcNow;
-					onAnswer(answer);
+					request.Value(answer);
 				});
 			});
 		}

@@ -3,9 +3,6 @@ using mercApp.models;
 using mercApp.tutorial;
 using scene;
 using scene.ui;
-using scene.ui.Windows;
-using scene.models;
-using Camera = mercApp.models.Camera;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using mercApp.core;
 using mercApp.core.actions;
 using mercApp.models;
 using mercApp.models.profiles;
-using mercApp.models.profiles.interfaces;
 using scene.ui.page;
 using UnityEngine;
 using UnityEngine.UI;
@@ -137,8 +136,8 @@ namespace prefabs
         {
             foreach (var acv in _group.achievements)
             {
-                var profileAcv = acvContainer.AddInstance<GroupAchievement>(acvPrefab);
-                profileAcv.Init(acv.acvID, acv.stage);
+                var profileAcv = acvContainer.AddInstance<ProfileAchievement>(acvPrefab);
+                profileAcv.SetData(acv.acvID, acv.stage);
             }
         }
 

@@ -149,8 +149,8 @@ namespace prefabs
         {
             foreach (var acv in Models.group.achievements)
             {
-                var profileAcv = acvContainer.AddInstance<GroupAchievement>(acvPrefab);
-                profileAcv.Init(acv.acvID, acv.stage);
+                var profileAcv = acvContainer.AddInstance<ProfileAchievement>(acvPrefab);
+                profileAcv.SetData(acv.acvID, acv.stage);
             }
         }
 

@@ -1,4 +1,5 @@
 using mercApp.models;
+using Constants = mercApp.models.Constants;
 using scene;
 using UnityEngine;
 using UnityEngine.UI;

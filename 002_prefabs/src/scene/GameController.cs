@@ -1,6 +1,7 @@
 using mercApp;
 using mercApp.core;
 using mercApp.core.actions;
+using mercApp.tutorial;
 using scene.ui;
 using UnityEngine;
 
@@ -13,13 +14,19 @@ namespace scene
 	{
 		public static GameController instance;
 
+		public Feedback feedback;
+
 		private void Awake()
 		{
 			instance = this;
 		}
 
+		/// <summary>
+		/// The group step is made before the login, so that the first user change gives it its text.
+		/// </summary>
 		private void Start()
 		{
+			Tutorial.GroupStep();
 			new Login().Run(result => UiController.Initialize());
 		}
 

@@ -1,7 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
+using scene.ui.page;
 
-namespace scene.ui.page
+namespace scene.ui
 {
 	/// <summary>
 	/// Pages under a tab bar.

@@ -1,0 +1,6 @@
+namespace mercApp.core.actions
+{
+	public class DeleteGroup : AAction<object>
+	{
+	}
+}
