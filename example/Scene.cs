@@ -50,6 +50,7 @@ public static class Scene
 			Shop();
 			Research(ui);
 			Groups();
+			Profile(ui);
 			Town();
 			Map();
 		});
@@ -144,6 +145,20 @@ public static class Scene
 
 		var wars = Host.Make<GroupWarListPage>("wars", pages);
 		wars.listScroller = Scroller<GroupWarListScroller>(wars.transform, Host.Make<Text>("war", prefabs).gameObject);
+	}
+
+	private static void Profile(UiController ui)
+	{
+		ui.battleResult = Window<BattleResultController>("battleResult");
+		var profile = Window<ProfilePages>("profile");
+		var medals = Host.Make<MedalsPage>("medals", profile.transform);
+		medals._parent = profile;
+		var medal = Host.Make<Medal>("medal", prefabs);
+		medal._icon.gameObject.AddComponent<CanvasGroup>();
+		medals._medalPrefab = medal.gameObject;
+		var achievement = Host.Make<AchievementEntity>("achievement", prefabs);
+		achievement.gameObject.AddComponent<CanvasGroup>();
+		Scroller<AchievementScroller>(profile.transform, achievement.gameObject);
 	}
 
 	/// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using scene.models;
-using mercApp.core.Layout;
 using mercApp.models;
 using mercApp.models.Constants;
 

@@ -14,6 +14,7 @@ namespace scene.ui
 		public Overlay overlayRoot;
 		public Content contentRoot;
 		public UnlockResearchFeedback unlockResearchFeedback;
+		public BattleResultController battleResult;
 
 		private static bool _initialized;
 		private static Action _onInitialized;
@@ -38,17 +39,28 @@ namespace scene.ui
 		private void OnEnable()
 		{
 			UnlockResearchEvent.On += OnUnlockResearch;
+			BattleEndEvent.On += OnBattleEnd;
 		}
 
 		private void OnDisable()
 		{
 			UnlockResearchEvent.On -= OnUnlockResearch;
+			BattleEndEvent.On -= OnBattleEnd;
 		}
 
 		private void OnUnlockResearch(UnlockResearchEvent e)
 		{
 			unlockResearchFeedback.SetData(Models.con.research[e.type]);
 			unlockResearchFeedback.gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// The event is the player's own battle, so the player attacked.
+		/// </summary>
+		private void OnBattleEnd(BattleEndEvent e)
+		{
+			battleResult.SetData(e.battleEnd.isWinner, e.battleEnd.loot, e.battleEnd.medEvac, true);
+			Window.Show(battleResult.name);
 		}
 
 		public static void Initialize()
