@@ -51,6 +51,8 @@ public static class Scene
 			Research(ui);
 			Groups();
 			Profile(ui);
+			Window<Window>("rewardedAds");
+			Host.Make<SealGameCenter>("SealGameCenter");
 			Town();
 			Map();
 		});
@@ -186,6 +188,9 @@ public static class Scene
 		camera.transform.position = new Vector3(-30, 20, 40);
 		camera.transform.rotation = Quaternion.Euler(60, 0, 0);
 		camera.gameObject.AddComponent<mercApp.town.CameraController>();
+		var videoAd = Host.Make<mercApp.town.VideoAdController>("videoAd", camera.transform.parent);
+		var icon = Host.Make<mercApp.town.VideoAdIcon>("icon", videoAd.transform);
+		OnClick(icon, icon.OnClick);
 	}
 
 	/// <summary>

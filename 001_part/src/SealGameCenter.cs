@@ -32,10 +32,12 @@ public class SealGameCenter : MonoBehaviour {
 	}
 
 	public static void GetIdentityVerificationSignature(OnVerificationSignatureDelegate onVerificationSignatureDelegate) {
+		_onVerificationSignatureDelegate = onVerificationSignatureDelegate;
+		SocialGenerateIdentityVerificationSignature();
 	}
 
 	public static void ReportAchievement(string achievementID, float progress, bool showsCompletionBanner) {
-
+		SocialReportAchievement(achievementID, progress, showsCompletionBanner);
 	}
 
 }

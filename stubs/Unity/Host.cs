@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using UnityEngine.UI;
 
@@ -27,9 +28,20 @@ namespace UnityEngine
 			SetKeys();
 		}
 
+		private delegate void SendMessageCallback(string objectName, string methodName, string message);
+		private delegate void LogCallback(string message);
+		private static readonly SendMessageCallback sendMessage = (o, m, text) => GameObject.Find(o).SendMessage(m, text);
+		private static readonly LogCallback log = Debug.Log;
+
+		/// <summary>The native plug-ins (lib__Internal) call back into the scene as UnitySendMessage does.</summary>
+		[DllImport("__Internal")]
+		private static extern void UnityRegisterCallbacks(SendMessageCallback send, LogCallback logMessage);
+
 		/// <summary>Builds a scene with no life-cycle calls, then activates it as Unity loads a scene.</summary>
 		public static void Load(Action build)
 		{
+			try { UnityRegisterCallbacks(sendMessage, log); }
+			catch (DllNotFoundException) { }
 			loading = true;
 			build();
 			loading = false;

@@ -1,3 +1,5 @@
+using mercApp.tutorial;
+using scene;
 using UnityEngine;
 
 namespace mercApp.map
@@ -9,6 +11,11 @@ namespace mercApp.map
 		/// In sector order, the order of MapCameraController.VIEW_MAP_SECTORS.
 		/// </summary>
 		public BoxCollider[] sectors;
+
+		private void OnEnable()
+		{
+			GameController.instance.feedback.AddTutorialStep(new MapRestarted()).Show();
+		}
 
 		/// <summary>
 		/// A tap on a sector moves the camera to that sector's view.
