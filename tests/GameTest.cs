@@ -37,8 +37,14 @@ public abstract class GameTest : IDisposable
 		port.Stop();
 		server = new Server(App.serverUrl);
 		if (edit != null) edit(server.state);
-		// A new start of the player: no models yet.
-		foreach (var f in typeof(Models).GetFields()) f.SetValue(null, null);
+		// A new start of the player: no models yet, and none kept for Changed.
+		foreach (var f in typeof(Models).GetFields())
+		{
+			var source = f.FieldType.BaseType;
+			if (source.IsGenericType && source.GetGenericTypeDefinition() == typeof(ChangeEventSource<>))
+				source.GetMethod("MaybeFireChanged").Invoke(null, new object[2]);
+			f.SetValue(null, null);
+		}
 		Host.Reset();
 		Scene.Build();
 	}

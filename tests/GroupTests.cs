@@ -26,6 +26,7 @@ public class GroupTests : GameTest
 	{
 		Start(NoGroup);
 		var page = Show("group.view").GetComponentInChildren<GroupCreatePage>();
+		Assert.Equal("Name", page.nameCaption.text);
 		page.nameInput.text = "  Sa ";
 		page.tagInput.text = "SR";
 		page.OnSubmit();
@@ -113,9 +114,8 @@ public class GroupTests : GameTest
 	{
 		Start();
 		var page = Show("group.view").GetComponentInChildren<GroupViewPage>();
-		Group.MaybeFireChanged(null, Models.group);
-		Settle();
 		Assert.Equal(0, Models.group.numUnreadApplications);
+		Assert.Equal("1200 points", page.points.text);
 		Assert.Equal(new[] { "Alex Leader", "Sam Member" }, Names(page.membersLeftCol));
 		Assert.Equal(new[] { "Kim Member", "Lee Applicant" }, Names(page.membersRightCol));
 		Assert.True(page.editLogo.gameObject.activeSelf);
@@ -150,13 +150,11 @@ public class GroupTests : GameTest
 	{
 		Start();
 		var page = Show("group.view").GetComponentInChildren<GroupWarListPage>();
-		Group.MaybeFireChanged(null, Models.group);
-		Settle();
 		Assert.Equal("[NW] Night Wolves: Region 4", page.listScroller.GetComponentInChildren<UnityEngine.UI.Text>().text);
 		Assert.False(page.noDataHint.activeSelf);
 		server.state["groupWars"] = new JArray();
-		Group.MaybeFireChanged(null, Models.group);
-		Settle();
+		Window.Show("shop");
+		Show("group.view");
 		Assert.True(page.noDataHint.activeSelf);
 		Assert.False(page.listScroller.gameObject.activeSelf);
 	}

@@ -76,8 +76,6 @@ public class ProfileTests : GameTest
 	{
 		Start();
 		Show("group.view");
-		Group.MaybeFireChanged(null, Models.group);
-		Settle();
 		var achievement = UiController.content.window.GetComponentInChildren<ProfileAchievement>();
 		Assert.Equal("1", achievement.GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Click(achievement);

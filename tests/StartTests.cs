@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using mercApp.models;
+using Newtonsoft.Json.Linq;
 using scene.ui;
 using Xunit;
 
@@ -29,15 +30,20 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void ChangesAreRaisedOnlyForDifferentDataAndTextsFillTheirNames()
+	public void ChangesAreRaisedOnlyForDifferentDataAndAtOnceWithTheKeptModelAndTextsFillTheirNames()
 	{
-		int raised = 0;
-		System.EventHandler<ChangedArgs<Town>> count = (s, e) => raised++;
+		Start();
+		var raised = new List<Town>();
+		System.EventHandler<ChangedArgs<Town>> count = (s, e) => raised.Add(e.Now);
 		Town.Changed += count;
-		Town.MaybeFireChanged(new Town { research = new Dictionary<string, int> { { "tank", 1 } } }, new Town { research = new Dictionary<string, int> { { "tank", 1 } } });
-		Assert.Equal(0, raised);
-		Town.MaybeFireChanged(new Town(), new Town { research = new Dictionary<string, int>() });
-		Assert.Equal(1, raised);
+		Assert.Equal(new[] { Models.town }, raised);
+		var town = JObject.FromObject(Models.town).ToObject<Town>();
+		Town.MaybeFireChanged(Models.town, town);
+		Assert.Single(raised);
+		town = JObject.FromObject(Models.town).ToObject<Town>();
+		town.wares.food++;
+		Town.MaybeFireChanged(Models.town, town);
+		Assert.Equal(new[] { Models.town, town }, raised);
 		Town.Changed -= count;
 
 		var i18n = new Localization { texts = { { "t", "{a} of {b}, {a}" } } };

@@ -1,7 +1,6 @@
 using mercApp;
 using mercApp.core;
 using mercApp.core.actions;
-using mercApp.tutorial;
 using scene.ui;
 using UnityEngine;
 
@@ -21,12 +20,8 @@ namespace scene
 			instance = this;
 		}
 
-		/// <summary>
-		/// The group step is made before the login, so that the first user change gives it its text.
-		/// </summary>
 		private void Start()
 		{
-			Tutorial.GroupStep();
 			new Login().Run(result => UiController.Initialize());
 		}
 
