@@ -46,10 +46,7 @@ public class ProfileTests : GameTest
 	public void TheAchievementsListShowsProgressDateAndRewardPerRow()
 	{
 		Start();
-		var list = Show("profile").GetComponentInChildren<AchievementScroller>(true);
-		list.SetData(Models.con.achievements.Values.ToList());
-		list.gameObject.SetActive(true);
-		Host.Frame();
+		var list = Show("profile").GetComponentInChildren<AchievementScroller>();
 		var rows = list.GetComponentsInChildren<AchievementEntity>(true);
 		Assert.Equal(new[] { true, true, true, false, false }, rows.Select(r => r.gameObject.activeSelf));
 
@@ -89,15 +86,12 @@ public class ProfileTests : GameTest
 	{
 		Start();
 		var profile = Show("profile").GetComponent<ProfilePages>();
-		profile.user = Models.user;
 		var page = profile.GetComponentInChildren<MedalsPage>();
-		page.RefreshUser();
-		Host.Frame();
 		var medals = page.GetComponentsInChildren<Medal>();
 		Assert.Equal(Enumerable.Range(1, 25).Select(r => "Region " + r), medals.Select(m => m._region.text));
 		Assert.Equal(new[] { 1f, 1f, 0.2f }, medals.Take(3).Select(m => m._icon.GetComponent<CanvasGroup>().alpha));
 		Assert.Equal(0.2f, medals[24]._icon.GetComponent<CanvasGroup>().alpha);
 		Assert.Equal("25", medals[24]._icon.sprite.name);
-		Assert.Equal("Medals of Alex", page.GetTitle());
+		Assert.Equal("Medals of Alex", profile.tabs.GetComponentInChildren<UnityEngine.UI.Text>().text);
 	}
 }
