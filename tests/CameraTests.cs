@@ -43,18 +43,21 @@ public class CameraTests : GameTest
 		AssertNear(start, ground.GetIntersection(camera.ScreenPointToRay(new Vector2(560, 430))));
 		Touches(At(560, 430, TouchPhase.Ended));
 
-		// Spreading from 200 to 400 px halves the FOV about the pinch centre.
+		// After a pan, spreading from 200 to 400 px halves the FOV about the pinch centre.
+		Touches(At(260, 300, TouchPhase.Began));
+		Touches(At(212, 284, TouchPhase.Moved));
 		var centre = ground.GetIntersection(camera.ScreenPointToRay(new Vector2(312, 284)));
-		Touches(At(212, 284, TouchPhase.Began), At(412, 284, TouchPhase.Began));
+		Touches(At(212, 284, TouchPhase.Stationary), At(412, 284, TouchPhase.Began));
 		Touches(At(112, 284, TouchPhase.Moved), At(512, 284, TouchPhase.Moved));
 		Assert.Equal(7f, camera.fieldOfView, 3);
 		AssertNear(centre, ground.GetIntersection(camera.ScreenPointToRay(new Vector2(312, 284))));
 		Touches(At(0, 284, TouchPhase.Moved), At(1000, 284, TouchPhase.Moved));
 		Assert.Equal(MapCameraController.MIN_FIELD_OF_VIEW, camera.fieldOfView);
-		Touches(At(0, 284, TouchPhase.Ended));
-		// The rotator follows the FOV in the next frame.
+		// Both fingers lift in one frame; the rotator follows the FOV in the next frame.
+		Touches(At(0, 284, TouchPhase.Ended), At(1000, 284, TouchPhase.Ended));
+		Touches();
 		var rotation = GameObject.Find("interface").transform.localRotation;
-		Assert.Equal(new Quaternion(2, 180, 0, 0), rotation);
+		Assert.Equal(Quaternion.Euler(2, 180, 0), rotation);
 
 		// A long drag stops where the view's corner meets the map's bounding box.
 		Touches(At(500, 400, TouchPhase.Began));

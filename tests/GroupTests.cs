@@ -87,12 +87,18 @@ public class GroupTests : GameTest
 	[Fact]
 	public void ARecruitingGroupTakesAndCancelsAnApplication()
 	{
-		Start(NoGroup);
+		Start(s =>
+		{
+			NoGroup(s);
+			s["groups"][1]["applying"] = true;
+		});
 		var page = Show("group.view").GetComponentInChildren<GroupListPage>();
 		var view = page.viewArea;
 		var rows = page.groupListScroller.GetComponentsInChildren<GroupListEntry>();
 		Click(rows[1]);
 		Assert.True(view.noApplication.gameObject.activeSelf);
+		// An application sent before the group stopped recruiting can still be withdrawn.
+		Assert.True(view.applicationCancel.gameObject.activeSelf);
 		Click(rows[0]);
 		Assert.True(view.applicationStart.gameObject.activeSelf);
 		Assert.Equal(new[] { "Ann Leader" }, Names(view.membersLeftCol));
@@ -112,7 +118,7 @@ public class GroupTests : GameTest
 	[Fact]
 	public void TheOwnGroupPageShowsMembersAndLetsTheLeaderEditAndDelete()
 	{
-		Start();
+		Start(s => s["group"]["profileText"] = "");
 		var page = Show("group.view").GetComponentInChildren<GroupViewPage>();
 		Assert.Equal(0, Models.group.numUnreadApplications);
 		Assert.Equal("1200 points", page.points.text);
@@ -121,6 +127,11 @@ public class GroupTests : GameTest
 		Assert.True(page.editLogo.gameObject.activeSelf);
 		Assert.Equal("b1", page.groupIcon._layer[0].sprite.name);
 
+		// An empty profile saved unchanged sends nothing.
+		Click(page.editProfileText);
+		page.SaveProfileText();
+		Settle();
+		Assert.Equal("", Models.group.profileText);
 		Click(page.editProfileText);
 		page.profileEdit.text = "Sand and sun ";
 		page.SaveProfileText();

@@ -66,6 +66,10 @@ public class ProfileTests : GameTest
 
 		Assert.Equal("0 / 1000", rows[2]._textProgress.text);
 		Assert.False(rows[2]._rewardContainer.activeSelf);
+
+		// A refresh keeps the rows past the list's end hidden.
+		list.Refresh();
+		Assert.False(rows[4].gameObject.activeSelf);
 	}
 
 	[Fact]

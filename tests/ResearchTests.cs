@@ -88,6 +88,7 @@ public class ResearchTests : GameTest
 		Assert.Equal("SNIPER", feedback.titleText.text);
 		Assert.Equal("sniper", feedback.iconImage.sprite.name);
 		Assert.Equal("sniper_DEF", feedback.mirroredImage.sprite.name);
+		Assert.Equal("sniper_DEF", feedback.unitImage.sprite.name);
 		Assert.Equal("VOICE_GOT_IT", Find<SoundController>("sound").source.clip.name);
 		Assert.Equal(2, Models.town.research["sniper"]);
 	}

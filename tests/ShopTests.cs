@@ -22,7 +22,8 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheShopListsEverySkinButLphHighestSortFirst()
 	{
-		Start();
+		// Shown before the login is answered, the shop fills once the UI is ready.
+		Boot();
 		var rows = Rows();
 		Assert.Equal(new[] { "Red Berets", "Blue Wolves", "Regulars" }, rows.Select(r => r.title.text));
 		Assert.Equal(new[] { "price", "price", "active" }, rows.Select(State));

@@ -15,12 +15,8 @@ public class ShopPageSkins : AShopPage
 	{
 		if (!_initialized)
 		{
-			// Adds a new handler every enable until the first Init, and none is ever removed, so
-			// Init can run more than once.
-			scene.ui.UiController.InitializedEvent += () =>
-			{ 
-				Init();
-			};
+			// Until the first Init, each enable adds the handler and each disable removes it.
+			scene.ui.UiController.InitializedEvent += Init;
 		}
 		User.Changed += OnUserChanged;
 	}
@@ -28,6 +24,7 @@ public class ShopPageSkins : AShopPage
 	private void OnDisable()
 	{
 		User.Changed -= OnUserChanged;
+		scene.ui.UiController.InitializedEvent -= Init;
 	}
 
 
@@ -66,13 +63,12 @@ public class ShopPageSkins : AShopPage
 	{
 		foreach (var kvp in args.Now.skinItems)
 		{
-			// "LPH" has no row, so looking it up would throw.
-			if (kvp.Key == "LPH")
+			// "LPH" has no row, and before Init there are none; Init reads the states itself.
+			if (kvp.Key == "LPH" || !_items.ContainsKey(kvp.Key))
 			{
 				continue;
 			}
-			// Every owned skin must have a row. An owned skin is active when its flag is true,
-			// otherwise only bought.
+			// An owned skin is active when its flag is true, otherwise only bought.
 			_items[kvp.Key].UpdateState(kvp.Value ? SkinItemState.ACTIVE : SkinItemState.BOUGHT);
 		}
 	}

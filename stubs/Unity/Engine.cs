@@ -91,7 +91,7 @@ namespace UnityEngine
 			if (active == value) return;
 			bool was = activeInHierarchy;
 			active = value;
-			if (was != activeInHierarchy) Host.Activate(this, !was);
+			if (was != activeInHierarchy && !Host.loading) Host.Activate(this, !was);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

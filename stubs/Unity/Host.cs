@@ -73,6 +73,7 @@ namespace UnityEngine
 			o.transform.SetParent(null, false);
 			foreach (var c in o.GetComponentsInChildren<Transform>(true))
 			{
+				foreach (var b in c.gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken)) Call(b, "OnDestroy");
 				c.gameObject.destroyed = c.destroyed = true;
 				objects.Remove(c.gameObject);
 			}

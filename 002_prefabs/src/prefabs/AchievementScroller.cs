@@ -24,7 +24,8 @@ namespace prefabs
 
 		public void Refresh()
 		{
-			// Jumps to the top, then refills every child from the index stored in its name.
+			// Jumps to the top, then refills every child from the index stored in its name, as
+			// OnUpdateItem does.
 			transform.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1;
 			foreach (Transform trans in transform)
 			{
@@ -32,7 +33,7 @@ namespace prefabs
 				int index;
 				// A name that is not a number parses to 0, showing the first achievement.
 				int.TryParse(go.name, out index);
-				go.GetComponent<AchievementEntity>().SetData(_data[index]);
+				OnUpdateItem(index, go);
 			}
 		}
 

@@ -53,7 +53,7 @@ namespace prefabs
 
 		private void OnEnable()
 		{
-			UiController.InitializedEvent += () => Search();
+			UiController.InitializedEvent += Search;
 
 			// The view starts hidden on each enable. A group set by SetGroup is shown once, then
 			// dropped, so the next enable shows the plain list.
@@ -64,6 +64,11 @@ namespace prefabs
 				viewArea.DisplayGroup(_group);
 				_group = null;
 			}
+		}
+
+		private void OnDisable()
+		{
+			UiController.InitializedEvent -= Search;
 		}
 
 		private void Update()

@@ -99,7 +99,7 @@ namespace prefabs
             applicationStart.gameObject.SetActive(canApply && _group.searching && !_group.applying);
             applicationStop.gameObject.SetActive(false);
             applicationSubmit.gameObject.SetActive(false);
-            applicationCancel.gameObject.SetActive(canApply && _group.searching && _group.applying);
+            applicationCancel.gameObject.SetActive(canApply && _group.applying);
             applicationText.gameObject.SetActive(false);
             noApplication.gameObject.SetActive(canApply && !_group.searching);
         }

@@ -105,14 +105,15 @@ namespace prefabs
 
             if (Models.group.profileText.Trim() != string.Empty)
             {
-                // The edit field gets the same text as the display, including the placeholder
-                // markup when the profile is empty.
+                // The edit field gets the same text as the display; for an empty profile it gets
+                // the stored text, not the placeholder markup.
                 profileEdit.text = profileText.text = Models.group.profileText;
                 profileText.alignment = TextAnchor.MiddleLeft;
             }
             else
             {
-                profileEdit.text = profileText.text = "<i>" + Models.i18n.Get("group.noProfileText") + "</i>";
+                profileText.text = "<i>" + Models.i18n.Get("group.noProfileText") + "</i>";
+                profileEdit.text = Models.group.profileText;
                 profileText.alignment = TextAnchor.MiddleCenter;
             }
 

@@ -28,8 +28,8 @@ namespace prefabs
 			titleText.text = research.GetAttackerUnit().GetTitle().ToUpper();
 
 			var skin = Models.con.skinItems[Models.user.currentSkin];
-			// Skinned image loads through a callback; only the mirrored image receives it.
-			research.GetAttackerUnit().GetSkinedImage(skin, sprite => mirroredImage.sprite = sprite);
+			// Skinned image loads through a callback; both unit images receive it.
+			research.GetAttackerUnit().GetSkinedImage(skin, sprite => mirroredImage.sprite = unitImage.sprite = sprite);
 		}
 	}
 }

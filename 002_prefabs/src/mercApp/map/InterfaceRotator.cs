@@ -12,7 +12,7 @@ namespace mercApp.map {
 		private void OnCameraFovChange(Camera camera) {
 			// Maps the camera FOV range 4..22 onto 0..1. For example, a FOV of 13 gives 0.5.
 			float normalizedFov = (camera.fieldOfView-4)/(22-4);
-			transform.localRotation = new Quaternion(1+(1-180*normalizedFov), 180, 0,0);
+			transform.localRotation = Quaternion.Euler(1+(1-180*normalizedFov), 180, 0);
 		}
 	}
 }

@@ -105,6 +105,7 @@ namespace mercApp.map {
 				Touch touch = Input.GetTouch(1);
 				
 				if (touch.phase == TouchPhase.Began) {
+					this._startTouchPoint0 = Input.GetTouch(0).position;
 					this._startTouchPoint1 = Input.GetTouch(1).position;
 					this._zoomStartFieldOfView = camera.fieldOfView;
 					// Squared distance between the start points. The zoom ratio later takes its
@@ -173,9 +174,9 @@ namespace mercApp.map {
 			if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Ended && !this._moved && !this._zoomed && Utilities.IsNonUIClick()) {
 				this.map.ProcessTouch(Input.GetTouch(0).position);
 			}
-			// The flags reset only when a single remaining finger lifts. Lifting one finger of a
-			// pinch therefore still blocks panning and tapping until release.
-			if((this._moved || this._zoomed) && Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Ended) {
+			// The flags reset when a single remaining finger lifts, or once no finger is down.
+			// Lifting one finger of a pinch therefore still blocks panning and tapping until release.
+			if((this._moved || this._zoomed) && (Input.touchCount == 0 || Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Ended)) {
 				this._moved = this._zoomed = false;
 			}
 		}

@@ -11,6 +11,11 @@ namespace mercApp.town
 			ChangeEventSource<User>.Changed += OnUserChanged;
 		}
 
+		private void OnDestroy()
+		{
+			ChangeEventSource<User>.Changed -= OnUserChanged;
+		}
+
 		private void OnUserChanged(object sender, ChangedArgs<User> args)
 		{
 			// The button shows only while the user has a pending video token.
