@@ -13,7 +13,7 @@ namespace mercApp.town
 
 		private void Awake()
 		{
-			_camera = GetComponent<Camera>() as Camera;
+			_camera = GetComponent<Camera>();
 			UpdateMovementSpeed();
 		}
 
