@@ -64,8 +64,7 @@ public class ShopItemSkin : MonoBehaviour
 
 		if (_item.bought)
 		{
-			var action = new ActivateSkinItem(_item.type);
-			action.Run();
+			new ActivateSkinItem(_item.type).Run();
 		}
 		else
 		{
@@ -82,8 +81,7 @@ public class ShopItemSkin : MonoBehaviour
 				dialog =>
 				{
 					dialog.SlideOut();
-					var action = new BuySkinItem(_item.type);
-					action.Run();
+					new BuySkinItem(_item.type).Run();
 				},
 				Models.i18n.Get("no")
 			);

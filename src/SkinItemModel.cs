@@ -85,8 +85,8 @@ public class SkinItemModel
 	{
 		get
 		{
-			if (_active == true) return SkinItemState.ACTIVE;
-			if (_bought == true) return SkinItemState.BOUGHT;
+			if (_active) return SkinItemState.ACTIVE;
+			if (_bought) return SkinItemState.BOUGHT;
 			return SkinItemState.NOT_BOUGHT;
 		}
 	}

@@ -254,8 +254,7 @@ namespace prefabs
 						dialog =>
 						{
 							dialog.SlideOut();
-							var action = new FinishNext(nextResearch.nextID);
-							action.Run();
+							new FinishNext(nextResearch.nextID).Run();
 						},
 						Models.i18n.Get("no")
 					);
@@ -263,8 +262,7 @@ namespace prefabs
 			}
 			else if (Models.town.HasSufficientWaresToResearch(_model))
 			{
-				var action = new StartResearch(_model.type);
-				action.Run();
+				new StartResearch(_model.type).Run();
 			}
 			else //mit coins bezahlen
 			{
@@ -284,8 +282,7 @@ namespace prefabs
 						dialog =>
 						{
 							dialog.SlideOut();
-							var action = new BuyAndStartResearch(_model.type);
-							action.Run();
+							new BuyAndStartResearch(_model.type).Run();
 						},
 						Models.i18n.Get("no")
 					);
