@@ -17,7 +17,7 @@ namespace prefabs
 	public class BattleResultController : FullscreenWindow
 	{
 
-		//layout elementz
+		//layout elements
 		public GameObject wares;
 
         public GameObject food;

@@ -154,10 +154,10 @@ namespace mercApp.map {
 						
 						// Floors the distance so that touches landing on the same pixel don't
 						// divide by zero.
-						float sqrDistanceDiff = Mathf.Max(sqrDistance, 0.001f);
+						float flooredSqrDistance = Mathf.Max(sqrDistance, 0.001f);
 						// Spreading the fingers to twice the start distance gives a ratio of 0.5,
 						// which halves the FOV (zooming in).
-						float ratio = Mathf.Sqrt(this._zoomStartSqrDistance/sqrDistanceDiff);
+						float ratio = Mathf.Sqrt(this._zoomStartSqrDistance/flooredSqrDistance);
 						
 						camera.fieldOfView = Mathf.Clamp(this._zoomStartFieldOfView*ratio, MIN_FIELD_OF_VIEW, MAX_FIELD_OF_VIEW);
 
